@@ -11,7 +11,7 @@ namespace JalmeVan
 		//
 		// A convenient version of TryCallStaticJavaMethod()
 		internal static object[] TryCallStaticJavaMethod<ReturnType>(
-			string className, string methodName, object[] args)
+			string className, string methodName, params object[] args)
 		{
 			// AndroidJavaClass works only on Android. Elsewhere this returns false plus a message,
 			// so callers must check element 0 before reading element 1.
@@ -37,7 +37,7 @@ namespace JalmeVan
 
 		// This is a overloaded version of TryCallStaticJavaMethod, used when the Java returns void
 		internal static object[] TryCallStaticJavaMethod(
-			string className, string methodName, object[] args)
+			string className, string methodName, params object[] args)
 		{
 			if (Application.platform == RuntimePlatform.Android) {
 				// Same platform rule as the generic version. On success the array has only one
