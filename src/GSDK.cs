@@ -611,14 +611,14 @@ namespace JalmeVan
 			else if (Util.IsPlatformWindows())
 			{
                 UnityEngine.Debug.Log("本地支付测试: 通过StartPayAsnyc下的订单都被认为已支付");
-                var status = ECheckOrderResultStatus.Paid;
+                var status = ECheckOrderResultStatus.OrderNotExist;
 				if (fakeOrders.Contains(orderIDStr))
-                    status = ECheckOrderResultStatus.OrderNotExist;                
+                    status = ECheckOrderResultStatus.Paid;                
                 JSONNode retJson = new SimpleJSON.JSONData(0);
                 retJson["Status"] = status.ToString();
                 retJson["ErrorMsg"] = "";
                 CheckOrderResultInfo info = new CheckOrderResultInfo();
-                info.Status = ECheckOrderResultStatus.Paid;
+                info.Status = status;
                 info.ErrorMsg = "";
                 info.Order = orderIDStr;
                 Action<CheckOrderResultInfo> CallBack = null;
@@ -712,8 +712,8 @@ namespace JalmeVan
         }
 		
 		public string GSDKChannelIDStr {
-            get { return gSDKPlatformIDStr; }
-            set { gSDKPlatformIDStr = value; }
+            get { return gSDKChannelIDStr; }
+            set { gSDKChannelIDStr = value; }
         }
 
         // <return string> Channel Name <orign> AppConfig

@@ -28,9 +28,7 @@ namespace JalmeVan
 
 		public void OnJavaRestorePassResult(string restorePassInfo)
 		{
-			// The incoming restorePassInfo is not read; the result is always built from an empty
-			// string.
-			RestorePassResultInfo restorePassResultInfo = RestorePassResultInfo.FromJsonStr("");
+			RestorePassResultInfo restorePassResultInfo = RestorePassResultInfo.FromJsonStr(restorePassInfo);
 			GSDK.Instance.OnJavaRestorePassResult(restorePassResultInfo);
 		}
 
