@@ -389,10 +389,11 @@ namespace JalmeVan
 		{
 			if (loginCallback != null)
 			{
-				loginCallback(loginResultInfo);
-				// The callback is cleared after it returns, so each registration fires once. A
-				// login started from inside the callback has its new callback cleared here.
+				// The callback is cleared before it runs, so each registration fires once and a
+				// login started from inside the callback keeps its new callback.
+				var callback = loginCallback;
 				loginCallback = null;
+				callback(loginResultInfo);
 			}
 		}
         
@@ -400,8 +401,9 @@ namespace JalmeVan
         {
 			if (wxloginCallback != null)
 			{
-				wxloginCallback(wxloginResultInfo);
+				var callback = wxloginCallback;
 				wxloginCallback = null;
+				callback(wxloginResultInfo);
 			}
 		}
 
@@ -409,8 +411,9 @@ namespace JalmeVan
         {
 			if (youguloginCallback != null)
 			{
-				youguloginCallback(youguloginResultInfo);
+				var callback = youguloginCallback;
 				youguloginCallback = null;
+				callback(youguloginResultInfo);
 			}
 		}
 
@@ -737,10 +740,10 @@ namespace JalmeVan
            
             UnityEngine.Debug.Log("IsCreateQrPng call start");
             object[] retObj = Util.TryCallStaticJavaMethod<bool>("com.dordano.gsdk.GSDKJNI", "CreateQrPng",url, widthPix, heightPix,pathName,fileName);
-            // Only the success flag of the JNI call decides the result.
+            // A failed JNI call gives false; otherwise Java's answer decides the result.
             if ((bool)retObj[0])
             {
-                return true;
+                return (bool)retObj[1];
             }
             else
             {

@@ -28,6 +28,7 @@ namespace JalmeVan
 				// ReturnType must match the Java method's return type as Unity maps it. Element 1
 				// then holds that value.
 				var ret = javaClass.CallStatic<ReturnType> (methodName, args);
+				javaClass.Dispose ();
 				return new object[]{true, ret};
 
 			} else {
@@ -49,6 +50,7 @@ namespace JalmeVan
 
 				if (args == null)	args = new object[]{};
 				javaClass.CallStatic (methodName, args);
+				javaClass.Dispose ();
 				return new object[]{true};
 			} else {
 				return new object[]{false, "this method can only be called on Android platform"};

@@ -55,9 +55,8 @@ namespace JalmeVan.Account
 				n.Remove ("Binded");
 			}
 			if (n ["ServerID"] != null) {
-				// Read through AsInt and then widened to long, so only int-range IDs come through
-				// intact.
-				r.ServerID = n ["ServerID"].AsInt;
+				// Read through AsDouble, so IDs beyond the int range come through intact.
+				r.ServerID = (long)n ["ServerID"].AsDouble;
 				n.Remove ("ServerID");
 			}
 			r.ExtraJson = n; // The left fields go in here

@@ -49,6 +49,15 @@ namespace SimpleJSON
 			set { Set(value ? "true" : "false", JSONBinaryTag.BoolValue); }
 		}
 
+		public double AsDouble
+		{
+			get {
+				double v;
+				double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out v);
+				return v;
+			}
+		}
+
 		public float AsFloat
 		{
 			set { Set(value.ToString(CultureInfo.InvariantCulture), JSONBinaryTag.FloatValue); }

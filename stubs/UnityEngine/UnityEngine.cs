@@ -102,7 +102,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class AndroidJavaClass
+	public class AndroidJavaClass : IDisposable
 	{
 		// Every static call made through the bridge, in order, as it was made.
 		public static readonly List<(string ClassName, string MethodName, object[] Args)> Calls = new List<(string, string, object[])>();
@@ -126,6 +126,11 @@ namespace UnityEngine
 			CallStatic(methodName, args);
 			object answer;
 			return Answers.TryGetValue(methodName, out answer) ? (T)answer : default(T);
+		}
+
+		// There is no Java reference to release here.
+		public void Dispose()
+		{
 		}
 	}
 }

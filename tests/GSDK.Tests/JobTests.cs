@@ -91,6 +91,17 @@ namespace JalmeVan.Tests
 		}
 
 		[Fact]
+		public void Login_OnAndroid_ARetryFromTheCallbackGetsTheNextAnswer()
+		{
+			var gsdk = Host.Android();
+			LoginResultInfo retried = null;
+			gsdk.StartLoginAsnyc(r => gsdk.StartLoginAsnyc(again => retried = again));
+			Host.Java.OnJavaLoginResult("{\"Status\":7}");
+			Host.Java.OnJavaLoginResult("{\"Status\":0,\"AccountInfo\":\"{\\\"ServerID\\\":5000000000}\"}");
+			Assert.Equal((ELoginResultStatus.Succeed, 5000000000L), (retried.Status, retried.AccountInfo.ServerID));
+		}
+
+		[Fact]
 		public void DaldemexLogin_InTheEditor_AnswersAsAPhoneLogin()
 		{
 			DaldemexLoginResultInfo result = null;
@@ -115,6 +126,7 @@ namespace JalmeVan.Tests
 		{
 			Host.Android().StartWXShareWithGUI(new WXShareInfo { Invitation_code = "c1" });
 			Assert.Equal(new[] { "StartWXShareWithGUI {\"Invitation_code\":\"c1\"}" }, Host.Calls);
+			Assert.Equal("c1", WXShareInfo.FromJsonStr("{\"Invitation_code\":\"c1\"}").Invitation_code);
 		}
 
 		[Fact]
@@ -130,8 +142,8 @@ namespace JalmeVan.Tests
 		{
 			RestorePassResultInfo r = null;
 			Host.Android().StartRestorePassAsync(info => r = info);
-			Host.Java.OnJavaRestorePassResult("{\"Username\":\"ann\",\"UID\":\"u3\",\"Token\":\"t\",\"ServerTime\":1700000000,\"LoggedIn\":true}");
-			Assert.Equal(("ann", "u3", "t", 1700000000L, true), (r.Username, r.UID, r.Token, r.ServerTime, r.LoggedIn));
+			Host.Java.OnJavaRestorePassResult("{\"Username\":\"ann\",\"UID\":\"u3\",\"Token\":\"t\",\"ServerTime\":1700000000000,\"LoggedIn\":true}");
+			Assert.Equal(("ann", "u3", "t", 1700000000000L, true), (r.Username, r.UID, r.Token, r.ServerTime, r.LoggedIn));
 			Assert.Equal(new[] { "StartRestorePassWithGUI" }, Host.Calls);
 		}
 
@@ -274,7 +286,7 @@ namespace JalmeVan.Tests
 		[Fact]
 		public void PlatformLookUps_GiveJavasAnswerOnAndroid_ElseTheirFallbacks()
 		{
-			var gsdk = Host.Android("{}", "GetYiJieUseId", "y1", "GetPayUseId", "p1");
+			var gsdk = Host.Android("{}", "GetYiJieUseId", "y1", "GetPayUseId", "p1", "CreateQrPng", true);
 			Assert.Equal(("y1", "p1", true), (gsdk.GetYiJieUserID(), gsdk.GetPayUseId(), gsdk.IsCreateQrPng("qr", 10, 20, "dir", "qr.png")));
 			Assert.Equal("CreateQrPng qr 10 20 dir qr.png", Host.Calls.Last());
 			gsdk = Host.Editor();

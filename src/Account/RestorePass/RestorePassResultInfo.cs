@@ -40,9 +40,8 @@ namespace JalmeVan.Account.RestorePass
 				n.Remove ("Token");
 			}
 			if (n ["ServerTime"] != null) {
-				// ServerTime is read through AsInt, so only int-range values survive the widening
-				// to long.
-				r.ServerTime = n ["ServerTime"].AsInt;
+				// ServerTime is read through AsDouble, which holds a millisecond timestamp exactly.
+				r.ServerTime = (long)n ["ServerTime"].AsDouble;
 				n.Remove ("ServerTime");
 			}
 

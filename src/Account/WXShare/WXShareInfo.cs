@@ -14,9 +14,7 @@ namespace JalmeVan.Account.WXShare
             var n = JSONNode.Parse(jsonStr);
             if (n["Invitation_code"] != null)
             {
-                // ToString returns the JSON form, so a string code keeps its quotes. Value would
-                // give the bare text.
-                r.Invitation_code = n["Invitation_code"].ToString();
+                r.Invitation_code = n["Invitation_code"].Value;
             }
             return r;
         }

@@ -31,6 +31,9 @@ namespace JalmeVan.Pay.CheckOrder
 			} else {
 				r.Order = "";
 			}
+			if (res ["ErrorMsg"] != null) {
+				r.ErrorMsg = res ["ErrorMsg"].Value;
+			}
 
 			return r;
 		}
