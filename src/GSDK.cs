@@ -84,7 +84,7 @@ namespace JalmeVan
         // 在编辑器访问不到特殊配置时使用的数据，提供默认值
         private string TestPlatformUID; // 测试时默认的platformUID
 		private int TestLoginStatus; // 测试时模拟的返回状态 1: 成功 3: 失败 4: 取消
-		private bool TestHasMainUpgrade = false; // 测试时返回大版本更新状态(0: 有更新  3: 代码错误 7000: 没有更新)
+		private bool TestHasMainUpgrade = false; // 测试时返回大版本更新状态(0: 有更新  3: 没有更新)
         /// <summary>
         /// These are the IDs issued by the desktop pay simulation.
         /// </summary>
@@ -513,7 +513,7 @@ namespace JalmeVan
 			{
                 UnityEngine.Debug.Log("大版本更新测试: appConfig中的TestHasUpgrade可配置");
                 // The simulation yields only 0 or 3, never 7000.
-                var status = TestHasMainUpgrade ? 0 : 3; // 状态码: 0存在大版本更新 3: 代码错误 7000: 没有更新
+                var status = TestHasMainUpgrade ? 0 : 3; // 状态码: 0存在大版本更新 3: 没有更新
                 var json = "{\"Status\":" + status.ToString() + "}";
                 UnityEngine.Debug.Log(json);
                 GSDKProxy gSDKProxy = UnityEngine.Object.FindObjectOfType<GSDKProxy>();
