@@ -72,7 +72,6 @@ namespace JalmeVan
 		private Action<PayResultInfo> payCallback;
 		private Action<AuthPermissionResultInfo> AuthCallBack;
 		private Action<int> AuthCallBackInt;
-		private Action<CheckOrderResultInfo> checkOrderCallback;
 		private Action<string> ReturnCheckOrderCallBack;
 		private Action<int> UpdateAgeCallBack;
         private Action<bool> platformExitGameCallBack;
@@ -617,9 +616,6 @@ namespace JalmeVan
                 var status = ECheckOrderResultStatus.OrderNotExist;
 				if (fakeOrders.Contains(orderIDStr))
                     status = ECheckOrderResultStatus.Paid;                
-                JSONNode retJson = new SimpleJSON.JSONData(0);
-                retJson["Status"] = status.ToString();
-                retJson["ErrorMsg"] = "";
                 CheckOrderResultInfo info = new CheckOrderResultInfo();
                 info.Status = status;
                 info.ErrorMsg = "";
@@ -825,7 +821,7 @@ namespace JalmeVan
             UnityEngine.Debug.Log("Gsdk TryCallStaticJavaMethod StartDaldemexLoginWithGUI");
           if (Application.platform == RuntimePlatform.Android)
             {
-                object[] retObj = Util.TryCallStaticJavaMethod("com.dordano.gsdk.GSDKJNI", "StartDaldemexLoginWithGUI", info.ToJsonStr());
+                Util.TryCallStaticJavaMethod("com.dordano.gsdk.GSDKJNI", "StartDaldemexLoginWithGUI", info.ToJsonStr());
             }
            else if (Application.platform == RuntimePlatform.WindowsPlayer ||
                 Application.platform == RuntimePlatform.WindowsEditor)
@@ -845,7 +841,7 @@ namespace JalmeVan
             UnityEngine.Debug.Log("Gsdk TryCallStaticJavaMethod StartAccountlawWithGUI");
             if (Application.platform == RuntimePlatform.Android)
             {
-                object[] retObj = Util.TryCallStaticJavaMethod("com.dordano.gsdk.GSDKJNI", "StartAccountlawWithGUI");
+                Util.TryCallStaticJavaMethod("com.dordano.gsdk.GSDKJNI", "StartAccountlawWithGUI");
             }
             else{
             	// Off Android the callback runs at once with Failed, so a null Callback throws
@@ -863,7 +859,7 @@ namespace JalmeVan
             UnityEngine.Debug.Log("Gsdk TryCallStaticJavaMethod StartWXLoginWithGUI");
             if (Application.platform == RuntimePlatform.Android)
             {
-                object[] retObj = Util.TryCallStaticJavaMethod("com.dordano.gsdk.GSDKJNI", "StartWXLoginWithGUI", info.ToJsonStr());
+                Util.TryCallStaticJavaMethod("com.dordano.gsdk.GSDKJNI", "StartWXLoginWithGUI", info.ToJsonStr());
             }
         }
         public bool ChangeWXLoginUUID()
@@ -893,13 +889,7 @@ namespace JalmeVan
             ReturnCheckOrderCallBack = Callback;
             if (Application.platform == RuntimePlatform.Android)
             {
-                object[] retObj = Util.TryCallStaticJavaMethod("com.dordano.gsdk.GSDKJNI", "SetReturnCheckOrder");
-                if ((bool)retObj[0])
-                {
-                }
-                else
-                {
-                }
+                Util.TryCallStaticJavaMethod("com.dordano.gsdk.GSDKJNI", "SetReturnCheckOrder");
             }
 
         }
@@ -921,13 +911,7 @@ namespace JalmeVan
             UpdateAgeCallBack = Callback;
             if (Application.platform == RuntimePlatform.Android)
             {
-                object[] retObj = Util.TryCallStaticJavaMethod("com.dordano.gsdk.GSDKJNI", "SetUpdateAge");
-                if ((bool)retObj[0])
-                {
-                }
-                else
-                {
-                }
+                Util.TryCallStaticJavaMethod("com.dordano.gsdk.GSDKJNI", "SetUpdateAge");
             }
 
         }
@@ -1047,7 +1031,7 @@ namespace JalmeVan
         public void platformExitGame(Action<bool> callback)
         {
             platformExitGameCallBack = callback;
-            object[] retObj = Util.TryCallStaticJavaMethod("com.dordano.gsdk.GSDKJNI", "platformExitGame");
+            Util.TryCallStaticJavaMethod("com.dordano.gsdk.GSDKJNI", "platformExitGame");
         }
 
         public void OnResultplatformExitGame(bool b)
@@ -1063,7 +1047,7 @@ namespace JalmeVan
         public void startAuthCheck(Action<bool> callback)
         {
            authCheckCallBack = callback;
-           object[] retObj = Util.TryCallStaticJavaMethod("com.dordano.gsdk.GSDKJNI", "StartCheckAuth");
+           Util.TryCallStaticJavaMethod("com.dordano.gsdk.GSDKJNI", "StartCheckAuth");
            
         }
 

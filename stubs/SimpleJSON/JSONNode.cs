@@ -291,11 +291,6 @@ namespace SimpleJSON
 		{
 		}
 
-		public JSONData(int aData)
-		{
-			AsInt = aData;
-		}
-
 		internal JSONData(string aData, JSONBinaryTag aTag)
 		{
 			Set(aData, aTag);
