@@ -123,27 +123,27 @@ namespace JalmeVan
                     if (json == null) {
                         UnityEngine.Debug.LogError("GSDK初始化失败：解析Json时出错 "+jsonStr);
                     } else {
-                        packageVersionName = (string)json["Package_VersionName"];
-                        packageVersionCodeStr = (string)json["Package_VersionCode"];
-                        gSDKPlatformIDStr = (string)json["GSDK_PlatformID"];
-                        gSDKPlatformName = (string)json["GSDK_PlatformName"];
-                        gSDKPayCallbackURL = (string)json["GSDK_PayCallbackURL"];
-                        packageName = (string)json["GSDK_PackageName"];
-                        gameName = (string)json["GSDK_GameName"];
-                        gSDKGameIDStr = (string)json["GSDK_GameID"];
-                        gSDKAuthKey = (string)json["GSDK_AuthKey"];
-                        gSDKPayKey = (string)json["GSDK_PayKey"];
+                        packageVersionName = json["Package_VersionName"];
+                        packageVersionCodeStr = json["Package_VersionCode"];
+                        gSDKPlatformIDStr = json["GSDK_PlatformID"];
+                        gSDKPlatformName = json["GSDK_PlatformName"];
+                        gSDKPayCallbackURL = json["GSDK_PayCallbackURL"];
+                        packageName = json["GSDK_PackageName"];
+                        gameName = json["GSDK_GameName"];
+                        gSDKGameIDStr = json["GSDK_GameID"];
+                        gSDKAuthKey = json["GSDK_AuthKey"];
+                        gSDKPayKey = json["GSDK_PayKey"];
                         // A failure here leaves only the channel fields unset. The fields read
                         // above keep their values.
                         try {
-                            gSDKChannelIDStr = (string)json["GSDK_Channel_ID"];
+                            gSDKChannelIDStr = json["GSDK_Channel_ID"];
                         } catch (Exception) {
                             UnityEngine.Debug.LogError("GSDK_Channel_ID 获取失败");
                         }
                           
                         try {
-                                     gSDKChannelName = (string)json["GSDK_ChannelName"];
-                                     gSDKChannelRecord = (string)json["GSDK_ChannelRecord"];
+                                     gSDKChannelName = json["GSDK_ChannelName"];
+                                     gSDKChannelRecord = json["GSDK_ChannelRecord"];
 								} catch (Exception) {
                             UnityEngine.Debug.LogError("GSDKChannelName 获取失败");
 							}

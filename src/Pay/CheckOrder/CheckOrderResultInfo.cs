@@ -27,7 +27,7 @@ namespace JalmeVan.Pay.CheckOrder
 			}
 			// Order is never null after parsing; it is "" when absent.
 			if (res ["Order"] != null) {
-				r.Order = (string)res ["Order"];
+				r.Order = res ["Order"];
 			} else {
 				r.Order = "";
 			}
