@@ -511,9 +511,8 @@ namespace JalmeVan
 			else if (Util.IsPlatformWindows())
 			{
                 UnityEngine.Debug.Log("大版本更新测试: appConfig中的TestHasUpgrade可配置");
-                // The simulation yields only 0 or 3, never 7000.
-                var status = TestHasMainUpgrade ? 0 : 3; // 状态码: 0存在大版本更新 3: 没有更新
-                var json = "{\"Status\":" + status.ToString() + "}";
+                var status = TestHasMainUpgrade ? EMainUpgradeResultStatus.Succeed : EMainUpgradeResultStatus.NoNewVersion; // 状态码: 0存在大版本更新 3: 没有更新
+                var json = "{\"Status\":" + ((int)status).ToString() + "}";
                 UnityEngine.Debug.Log(json);
                 GSDKProxy gSDKProxy = UnityEngine.Object.FindObjectOfType<GSDKProxy>();
                 gSDKProxy.OnJavaMainUpgradeResult(json);
