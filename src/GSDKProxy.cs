@@ -15,9 +15,9 @@ namespace JalmeVan
 	/// the GSDK singleton expects, and hands it to GSDK.Instance.
 	/// </summary>
 	public class GSDKProxy :MonoBehaviour {
-		public void OnJavaAccountlawResult(string loginInfo)
+		public void OnJavaAccountlawResult(string accountlawInfo)
 		{
-			AccountlawResultInfo accountlawresultinfo = AccountlawResultInfo.FromJsonStr (loginInfo);
+			AccountlawResultInfo accountlawresultinfo = AccountlawResultInfo.FromJsonStr (accountlawInfo);
 			GSDK.Instance.OnJavaAccountlawResult (accountlawresultinfo);
 		}
 		public void OnJavaLoginResult(string loginInfo)
@@ -63,8 +63,8 @@ namespace JalmeVan
 		}
 		public void OnJavaDaldemexLoginResult(string youguloginresultinfo)
 		{
-			DaldemexLoginResultInfo LoginResultinfo = DaldemexLoginResultInfo.FromJsonStr (youguloginresultinfo);
-			GSDK.Instance.OnJavaDaldemexLoginResult (LoginResultinfo);
+			DaldemexLoginResultInfo daldemexLoginResultInfo = DaldemexLoginResultInfo.FromJsonStr (youguloginresultinfo);
+			GSDK.Instance.OnJavaDaldemexLoginResult (daldemexLoginResultInfo);
 		}
 		public void OnJavaReturnCheckOrder(string checkorder)
 		{
@@ -82,12 +82,12 @@ namespace JalmeVan
 			AuthPermissionResultInfo AuthInfo = AuthPermissionResultInfo.FromJsonStr (AuthResultInfoStr);
 			GSDK.Instance.OnJavaAuthResult (AuthInfo);
 		}
-		public void OnJavaReturnAuthInt(string cod)
+		public void OnJavaReturnAuthInt(string code)
 		{
-			Debug.Log ("GSDKProxy OnJavaReturnAuthInt called! <str>" + cod);
+			Debug.Log ("GSDKProxy OnJavaReturnAuthInt called! <str>" + code);
 			// int.Parse throws on null, empty or non-numeric text, so the GSDK callback is then
 			// never reached.
-			GSDK.Instance.OnJavaAuthIntResult (int.Parse(cod));
+			GSDK.Instance.OnJavaAuthIntResult (int.Parse(code));
 		}
 		public void OnJavaReturnPlatformExitGame(string result)
 		{
